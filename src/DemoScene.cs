@@ -1,0 +1,80 @@
+using UnityEngine;
+
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class DemoScene : MonoBehaviour 
+{
+	public AnimationClip[] anim;
+	public AnimationClip Allanim;
+	int currentValue  = 0;
+	string animName;
+	Animation animat;
+	public Text DisplayText;
+
+	// Use this for initialization
+	void Start () 
+	{
+		animat = GetComponent<Animation>();
+	}
+
+	public void Next () 
+	{
+		// Past the last clip the index goes back to 0 and the first clip plays again.
+		if (currentValue < anim.Length) 
+		{
+			print (anim.Length);
+			print(currentValue);
+			animName = anim[currentValue].name;
+
+				animat.AddClip (anim [currentValue], animName);
+
+				animat.Play (animName);
+				currentValue++;
+
+				animat.wrapMode = WrapMode.Loop;
+				DisplayText.text = animName;
+
+			
+		} 
+		else if (currentValue == anim.Length) 
+		{
+			currentValue = 0;
+			animName = anim[currentValue].name;
+
+			animat.AddClip (anim [currentValue], animName);
+
+			animat.Play (animName);
+			currentValue++;
+
+			animat.wrapMode = WrapMode.Loop;
+			DisplayText.text = animName;
+	
+		}
+	}
+
+	public void Back () 
+	{
+			
+		// currentValue never falls below 0, so this check always passes.
+		if (currentValue >= 0) 
+		{
+				// Plays the clip at the current index before stepping back, so it shows the clip
+				// Next played last, not the one before it.
+				animName = anim[currentValue].name;
+
+				animat.AddClip (anim [currentValue], animName);
+
+				animat.Play (animName);
+				if (currentValue > 0)
+					currentValue = currentValue - 1; 
+				else if (currentValue == 0) 
+				{
+					// From index 0 it wraps to the last clip.
+					currentValue = anim.Length - 1;
+				}
+				animat.wrapMode = WrapMode.Loop;
+				DisplayText.text = animName;
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Kill and headshot counts shown on the mission failed and mission complete panels.
+/// </summary>
+public class GameScores : MonoBehaviour {
+	public static GameScores instance;
+	[HideInInspector]
+	public int kills;
+	[HideInInspector]
+	public int headshots;
+	public Text FailedkillsText, FailedheadshotsText, FailedMissionText;
+	public Text CompletekillsText, CompleteheadshotsText, CompleteMissionText;
+
+	void Awake(){
+		instance = this;
+	}
+
+	public void UpdateFailed(){
+		FailedkillsText.text = string.Empty + kills;
+		FailedheadshotsText.text = string.Empty + headshots;
+		// Mission number is the scene index minus one with a leading zero, e.g. scene 3 shows
+		// "02"; scenes above 10 give three digits.
+		FailedMissionText.text = "0" + (Application.loadedLevel - 1);
+	}
+
+	public void UpdateComplete(){
+		CompletekillsText.text = string.Empty + kills;
+		CompleteheadshotsText.text = string.Empty + headshots;
+		CompleteMissionText.text = "0" + (Application.loadedLevel - 1);
+	}
+}
