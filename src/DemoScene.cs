@@ -59,20 +59,15 @@ public class DemoScene : MonoBehaviour
 		// currentValue never falls below 0, so this check always passes.
 		if (currentValue >= 0) 
 		{
-				// Plays the clip at the current index before stepping back, so it shows the clip
-				// Next played last, not the one before it.
+				// Shows the clip before the one on show (from the first clip, the last one), and
+				// leaves the index after it, as Next does.
+				currentValue = ((currentValue - 2) % anim.Length + anim.Length) % anim.Length;
 				animName = anim[currentValue].name;
 
 				animat.AddClip (anim [currentValue], animName);
 
 				animat.Play (animName);
-				if (currentValue > 0)
-					currentValue = currentValue - 1; 
-				else if (currentValue == 0) 
-				{
-					// From index 0 it wraps to the last clip.
-					currentValue = anim.Length - 1;
-				}
+				currentValue++;
 				animat.wrapMode = WrapMode.Loop;
 				DisplayText.text = animName;
 		}

@@ -89,7 +89,7 @@ public class EnemyAttack : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Runs for 2.2 seconds, then refills to 60 rounds regardless of bulletsperclip, and resets the
+	/// Runs for 2.2 seconds, then refills to bulletsperclip rounds, and resets the
 	/// cooldown so the first shot after reloading waits a full shootingDelay.
 	/// </summary>
 	IEnumerator Reload(){
@@ -104,7 +104,7 @@ public class EnemyAttack : MonoBehaviour
 			PlaySound.PlayClipAtPoint(reloadSound, transform.position, 1);
 		}
 		yield return new WaitForSeconds(2.2f);
-		bulletsLeft = 60;
+		bulletsLeft = bulletsperclip;
 		lastShootingTime = Time.time;
 		anim.locked = false;
 		reloading = false;

@@ -26,12 +26,7 @@ public class GHQCommunication : MonoBehaviour {
 	}
 
 	public void UpdateGroundInstructionQueue (){
-		// All instructions are sent in the same frame; the delay field is not applied here.
-		foreach (Instruction item in ground_instructions)
-		{
-			transform.parent.SendMessageUpwards("ShowInstruction", item.instructionID, SendMessageOptions.DontRequireReceiver);
-			
-		}
+		StartCoroutine(SendInstructions(ground_instructions));
         // Controls stay locked until UnLockControls is called, which
         // GameStartManger.sniperShowEnded does after the sniper animation.
         InputControl.lockControls = true;
@@ -42,13 +37,17 @@ public class GHQCommunication : MonoBehaviour {
 
     public void UpdateHeliInstructionQueue()
     {
-        foreach (Instruction item in heli_instructions)
-        {
-            transform.parent.SendMessageUpwards("ShowInstruction", item.instructionID, SendMessageOptions.DontRequireReceiver);
-
-        }
-        
+        StartCoroutine(SendInstructions(heli_instructions));
     }
+
+	// Sends the instructions up the parent chain in order, each after waiting its own delay.
+	IEnumerator SendInstructions(Instruction[] instructions){
+		foreach (Instruction item in instructions)
+		{
+			yield return StartCoroutine(Delay(item.delay));
+			transform.parent.SendMessageUpwards("ShowInstruction", item.instructionID, SendMessageOptions.DontRequireReceiver);
+		}
+	}
 
 	IEnumerator Delay(float d){
 		yield return new WaitForSeconds(d);

@@ -65,6 +65,7 @@ public class GUIlevelManager : MonoBehaviour
 	public AsyncOperation loadSelectedLevel ()
 	{
 		// Scene index is level plus one, e.g. level 1 loads build scene 2.
-		return Application.LoadLevelAsync (selectedLevelIndex + 1);
+		level = Application.LoadLevelAsync (selectedLevelIndex + 1);
+		return level;
 	}
 }

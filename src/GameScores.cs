@@ -20,14 +20,13 @@ public class GameScores : MonoBehaviour {
 	public void UpdateFailed(){
 		FailedkillsText.text = string.Empty + kills;
 		FailedheadshotsText.text = string.Empty + headshots;
-		// Mission number is the scene index minus one with a leading zero, e.g. scene 3 shows
-		// "02"; scenes above 10 give three digits.
-		FailedMissionText.text = "0" + (Application.loadedLevel - 1);
+		// Mission number is the scene index minus one in two digits, e.g. scene 3 shows "02".
+		FailedMissionText.text = (Application.loadedLevel - 1).ToString("00");
 	}
 
 	public void UpdateComplete(){
 		CompletekillsText.text = string.Empty + kills;
 		CompleteheadshotsText.text = string.Empty + headshots;
-		CompleteMissionText.text = "0" + (Application.loadedLevel - 1);
+		CompleteMissionText.text = (Application.loadedLevel - 1).ToString("00");
 	}
 }

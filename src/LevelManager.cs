@@ -7,12 +7,6 @@ public class LevelManager : MonoBehaviour {
 	public Transform LevelTwoTransform;
     // Use this for initialization
     void Start () {
-	}
-	
-	// Update is called once per frame
-	void Update () {
-        // Read every frame, so the player is snapped back to the level two spot each frame while
-        // Level1 is 1.
         int level = PlayerPrefs.GetInt("Level1");
         // Values other than 0 or 1 wake no enemy; enemyToBeActive needs at least four entries.
         if (level == 0)
