@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float frameTime = 1f / 32;
+		const float frameTime = 1f / 32;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(float at, Object owner, Action action)> timers = new List<(float, Object, Action)>();
