@@ -99,7 +99,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool live => isEnabled && gameObject.active && !destroyed;
+		internal bool live => isEnabled && gameObject.active;
 
 		internal void Wake()
 		{

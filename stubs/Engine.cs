@@ -60,7 +60,6 @@ namespace UnityEngine
 			coroutines.Clear();
 			timers.Clear();
 			released.Clear();
-			Input.up.Clear();
 			frame = 0;
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class EnemyTests : GameTest
@@ -7,7 +8,7 @@ public class EnemyTests : GameTest
 	public void GuardWakesOnSightChasesFiresAndDrainsHealthUntilDead()
 	{
 		FPSPlayer player = Player(0.5f, 8);
-		var splatter = Splatter();
+		Image splatter = Splatter();
 		EnemyAttack attack = Enemy("guard");
 		GuardAI guard = attack.gameObject.AddComponent<GuardAI>();
 		guard.listenDistance = 20;
