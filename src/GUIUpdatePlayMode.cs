@@ -17,6 +17,7 @@ public class GUIUpdatePlayMode : MonoBehaviour {
 	public PlayerWeapons playerWeapons;
 	public FPSRigidBodyWalker fpsRigidBodyWalker;
 	bool isRunning;
+	bool started;
 	// Use this for initialization
 	void Start () {
 		if(!playerWeapons) {
@@ -27,6 +28,7 @@ public class GUIUpdatePlayMode : MonoBehaviour {
 		}
 		CameraClimber.canClimb = false;
 		CameraClimber.climbNow = false;
+		started = true;
 		StartCoroutine("UpdateGUI");
 	}
 
@@ -67,11 +69,12 @@ public class GUIUpdatePlayMode : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Disabling the object stops its coroutines, so the loop is restarted on re-enable.
+	/// Disabling the object stops its coroutines, so the loop is restarted on re-enable; the first
+	/// enable leaves it to Start, which finds the references first.
 	/// </summary>
 	void OnEnable()
     {
-        if (!isRunning) StartCoroutine("UpdateGUI");
+        if (started && !isRunning) StartCoroutine("UpdateGUI");
     }
 
     void OnDisable()

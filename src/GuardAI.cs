@@ -39,6 +39,7 @@ public class GuardAI : MonoBehaviour {
     IEnumerator HealthDecreaser(){
 
 		yield return new WaitForSeconds(3);
+		if (!isActive) yield break;
 		Player.GetComponent<DamageManager>().hp = Player.GetComponent<DamageManager>().hp - 1;
 		GameObject.Find("Scope 1").GetComponent<UnityEngine.UI.Image>().enabled = true;
 		HeroHealthFlag = true;
@@ -195,7 +196,7 @@ public class GuardAI : MonoBehaviour {
 		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 	}
 
-	void OnAnimatorMoves() {
+	void OnAnimatorMove() {
 		
 		
 		

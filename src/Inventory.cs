@@ -10,6 +10,7 @@ public class Inventory : MonoBehaviour {
 	[SerializeField] public int bombs{ get; private set; }
 
 	void Awake(){
+		instance = this;
 		bombs = 0;
 	}
 	// Use this for initialization

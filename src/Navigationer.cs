@@ -32,8 +32,9 @@ public class Navigationer : MonoBehaviour
 	
 	void Update () 
 	{
-		// Half a unit short counts as arrival, so the next point is set before the agent stops.
-		if (agent.remainingDistance < 0.5)
+		// Half a unit short counts as arrival, so the next point is set before the agent stops; a
+		// path still being worked out reads 0 and is no arrival.
+		if (!agent.pathPending && agent.remainingDistance < 0.5)
 			GotoNextPoint();
 	}
 }

@@ -39,6 +39,7 @@ public class TankAi : MonoBehaviour
 	IEnumerator HealthDecreaser()
 	{ 
 		yield return new WaitForSeconds(3);
+		if (isDead) yield break;
 		Player.GetComponent<DamageManager>().hp =
 			Player.GetComponent<DamageManager>().hp - 1;
 		GameObject.Find("Scope 1").GetComponent<Image>().enabled=true;
@@ -208,7 +209,7 @@ public class TankAi : MonoBehaviour
 		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(forward), 2f * Time.deltaTime * 10);
 		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 	}
-	void OnAnimatorMoves()
+	void OnAnimatorMove()
 	{
 		if (navMeshAgent.desiredVelocity.magnitude > 3f)
 		{

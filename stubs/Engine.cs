@@ -20,7 +20,8 @@ namespace UnityEngine
 		internal static int frame;
 
 		// One frame: Start for scripts that have not started, Update, then due Invokes and
-		// Destroys, then coroutines. Game time moves by seconds times Time.timeScale.
+		// Destroys, then coroutines, then OnAnimatorMove on objects with an enabled Animator. Game
+		// time moves by seconds times Time.timeScale.
 		public static void Step(float seconds)
 		{
 			frame++;
@@ -45,6 +46,8 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToList())
 				if (!c.done && c.ready) c.Advance();
 			coroutines.RemoveAll(c => c.done);
+			foreach (Behaviour b in all)
+				if (b.live && b.started && b.GetComponent<Animator>() is Animator animator && animator.live) Call(b, "OnAnimatorMove");
 			Input.up = new HashSet<KeyCode>();
 		}
 

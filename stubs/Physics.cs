@@ -64,6 +64,7 @@ namespace UnityEngine
 		public bool autoBraking = true;
 		bool hasPath, stopped;
 		Vector3 target;
+		int asked = -1;
 
 		public Vector3 destination
 		{
@@ -72,12 +73,15 @@ namespace UnityEngine
 			{
 				target = value;
 				hasPath = true;
+				asked = Engine.frame;
 			}
 		}
 
-		public float remainingDistance => Vector3.Distance(destination, transform.position);
+		// A path asked for is worked out by the next frame; meanwhile the remaining distance reads 0.
+		public bool pathPending => asked == Engine.frame;
+		public float remainingDistance => pathPending ? 0 : Vector3.Distance(destination, transform.position);
 		public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
-		public Vector3 desiredVelocity => stopped ? new Vector3() : (destination - transform.position).normalized * speed;
+		public Vector3 desiredVelocity => stopped || !live ? new Vector3() : (destination - transform.position).normalized * speed;
 
 		public void Stop() => stopped = true;
 		public void ResetPath() => hasPath = false;
@@ -85,7 +89,7 @@ namespace UnityEngine
 		void Update()
 		{
 			Vector3 way = destination - transform.position;
-			if (stopped || way.magnitude == 0) return;
+			if (stopped || pathPending || way.magnitude == 0) return;
 			transform.rotation = Quaternion.LookRotation(new Vector3(way.x, 0, way.z));
 			float step = speed * Time.deltaTime;
 			transform.position = way.magnitude <= step ? target : transform.position + way.normalized * step;

@@ -9,6 +9,7 @@ public class PartsTests : GameTest
 	{
 		Inventory inventory = Make<Inventory>("inventory");
 		Play();
+		Assert.Same(inventory, Inventory.instance);
 		for (int i = 0; i < 10; i++) inventory.AddBomb();
 		Assert.Equal(7, inventory.bombs);
 		for (int i = 0; i < 10; i++) inventory.RemoveBomb();
@@ -86,13 +87,13 @@ public class PartsTests : GameTest
 		string shown = "";
 		Output(() =>
 		{
-			foreach (char press in "NBNNNNBBN")
+			foreach (char press in "NBNNNBBN")
 			{
 				if (press == 'N') viewer.Next(); else viewer.Back();
 				shown += viewer.DisplayText.text[0];
 			}
 		});
-		Assert.Equal("iriwrirwr", shown);
-		Assert.Equal("run", animation.clip.name);
+		Assert.Equal("iriwrwiw", shown);
+		Assert.Equal("walk", animation.clip.name);
 	}
 }
