@@ -175,38 +175,38 @@ public class TankAi : MonoBehaviour
 
 	bool MoveTowards(Vector3 position)
 	{
-		var forward = position - transform.position;
-		forward.y = 0f;
+		var direction = position - transform.position;
+		direction.y = 0f;
 		// Within half a unit on the ground plane counts as arrived.
-		if (forward.magnitude < .5f)
+		if (direction.magnitude < .5f)
 		{
 			return true;
 		}
-		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(forward), 3f * Time.deltaTime);
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), 3f * Time.deltaTime);
 		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 
 		// factor is the cosine between facing and target, clamped to 0..1, so the tank slows while
 		// turning; 60 degrees off gives half chaseSpeed.
-		var right = transform.TransformDirection(Vector3.forward);
-		var factor = Vector3.Dot(right, forward.normalized);
+		var forward = transform.TransformDirection(Vector3.forward);
+		var factor = Vector3.Dot(forward, direction.normalized);
 		factor = Mathf.Clamp01(factor);
-		forward = right * chaseSpeed * factor;
+		direction = forward * chaseSpeed * factor;
 
-		controller.SimpleMove(forward);
+		controller.SimpleMove(direction);
 		return false;
 	}
 
 	void RotateTowards(Vector3 position)
 	{
-		var forward = position - transform.position;
+		var direction = position - transform.position;
 
-		if (forward.magnitude < .01f)
+		if (direction.magnitude < .01f)
 		{
 			return;
 		}
 
 		// t is 20 times deltaTime, about 0.33 per frame at 60 fps.
-		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(forward), 2f * Time.deltaTime * 10);
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), 2f * Time.deltaTime * 10);
 		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 	}
 	void OnAnimatorMove()
