@@ -52,7 +52,7 @@ public class GUIUpdatePlayMode : MonoBehaviour {
 				GunsPanel.SetActive(true);
 				// Clip fill fraction, e.g. 12 of 30 rounds left gives 0.4; a bulletsToReload of
 				// zero would divide by zero.
-				sldr_reload.value = (float)wb.bulletsLeft/(float)wb.bulletsToReload;
+				sldr_reload.value = (float)wb.bulletsLeft/wb.bulletsToReload;
 				// Sprites are indexed from slot 1, so Guns[0] belongs to weapon 1.
 				currentWeapon.sprite = Guns[playerWeapons.currentWeapon-1];
 			} else {
